@@ -44,7 +44,8 @@ namespace CalreVo
                     {
                         // This replaces the collection object, so a reference obtained before Load
                         // keeps pointing at the cleared old list.
-                        channels = JsonConvert.DeserializeObject<ObservableCollection<Channel>>(sr.ReadToEnd());
+                        // An empty file or a null literal deserializes to null and yields an empty list.
+                        channels = JsonConvert.DeserializeObject<ObservableCollection<Channel>>(sr.ReadToEnd()) ?? new ObservableCollection<Channel>();
                     }
                     ResetSn();
                 }

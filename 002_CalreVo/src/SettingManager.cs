@@ -38,8 +38,8 @@ namespace CalreVo
                     {
                         // Json.NET builds a new SettingInfo whose field initializers have run, so
                         // a file holding only Port still yields VideoBitrate 4096. Out-of-range
-                        // values are loaded as they are.
-                        setting = JsonConvert.DeserializeObject<SettingInfo>(sr.ReadToEnd());
+                        // values are loaded as they are. An empty file or a null literal gives the defaults.
+                        setting = JsonConvert.DeserializeObject<SettingInfo>(sr.ReadToEnd()) ?? new SettingInfo();
                     }
                 }
             }

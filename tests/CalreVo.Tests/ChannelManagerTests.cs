@@ -61,6 +61,10 @@ namespace CalreVo.Tests
 
             File.Delete(path);
             Assert.Empty(manager.Load());
+
+            File.WriteAllText(path, "");
+            Assert.Empty(manager.Load());
+            Assert.True(manager.Add(New("A")));
         }
 
         [Fact]

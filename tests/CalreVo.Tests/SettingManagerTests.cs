@@ -37,6 +37,9 @@ namespace CalreVo.Tests
             File.WriteAllText(path, "{ not json");
             Assert.Equal(2000u, SettingManager.Instance.Load().PacketSize);
 
+            File.WriteAllText(path, "");
+            Assert.Equal(554, SettingManager.Instance.Load().Port);
+
             File.WriteAllText(path, "{\"Port\": 1554}");
             var partial = SettingManager.Instance.Load();
             Assert.Equal(1554, partial.Port);

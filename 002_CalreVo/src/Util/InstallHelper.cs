@@ -40,8 +40,17 @@ namespace CalreVo.Util
                     ht.Clear();
                     // Install records its state in ht, and Commit reads that state back, so both
                     // calls must receive the same dictionary.
-                    x.Install(ht);
-                    x.Commit(ht);
+                    try
+                    {
+                        x.Install(ht);
+                        x.Commit(ht);
+                    }
+                    catch
+                    {
+                        // Undoes what a failed Install or Commit left behind, then reports the first error.
+                        try { x.Rollback(ht); } catch { }
+                        throw;
+                    }
                 }
                 ok = true;
             }catch(Exception ex)
