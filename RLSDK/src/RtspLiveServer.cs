@@ -20,7 +20,7 @@ namespace RLSDK
 
         public struct RLS_CLIENT_INFO
         {
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = (int)RLS_IP_LEN)]
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = RLS_IP_LEN)]
             public string ip;
             public UInt16 port;  
             public UInt16 status; 

@@ -55,8 +55,7 @@ namespace CalreVo.Controls
             uint packetSize = info.PacketSize * 1024;
             RtspLiveServer.RLS_Init(info.Port, packetSize, info.User, info.Pwd);
 
-            var collcetion = ChannelManager.Instance.Load();
-            foreach (var item in collcetion)
+            foreach (var item in ChannelManager.Instance.Load())
             {
                 RtspLiveServer.RLS_AddMedia2(item.Rtsp, item.Name, info.VideoBitrate, info.AudioBitrate,false);
             }
@@ -122,24 +121,24 @@ namespace CalreVo.Controls
             {
                 this.dgChannel.Dispatcher.Invoke(new Action<string, uint>((x, y) =>
                 {
-                    var chanel = this.channels.FirstOrDefault(a => a.Name == streamName);
-                    if (chanel != null)
+                    var channel = this.channels.FirstOrDefault(a => a.Name == streamName);
+                    if (channel != null)
                     {
                         if (count != 0)
                         {
-                            chanel.Count = count;
+                            channel.Count = count;
                         }
                         else
                         {
-                            this.channels.Remove(chanel);
+                            this.channels.Remove(channel);
                         }
                     }
                     else
                     {
-                        chanel = new ChannelTick();
-                        chanel.Name = streamName;
-                        chanel.Count = count;
-                        this.channels.Add(chanel);
+                        channel = new ChannelTick();
+                        channel.Name = streamName;
+                        channel.Count = count;
+                        this.channels.Add(channel);
                     }
                 }), streamName, count);
             }
